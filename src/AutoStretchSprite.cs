@@ -45,19 +45,17 @@ public class AutoStretchSprite : MonoBehaviour
 
         if (keepAspect)
         {
-            Vector2 aspect = new Vector2(spriteWidth / spriteHeight, spriteHeight / spriteWidth);
-
             // Pick the axis needing the larger scale so the sprite covers the whole screen,
             // cropping the other axis.
             if (worldScreenWidth / spriteWidth > worldScreenHeight / spriteHeight)
             {
                 modifyScale.x = worldScreenWidth / spriteWidth;
-                modifyScale.y = modifyScale.x * aspect.y;
+                modifyScale.y = modifyScale.x;
             }
             else
             {
                 modifyScale.y = worldScreenHeight / spriteHeight;
-                modifyScale.x = modifyScale.y * aspect.x;
+                modifyScale.x = modifyScale.y;
             }
         }
         else

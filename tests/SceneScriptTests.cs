@@ -53,6 +53,8 @@ public class SceneScriptTests {
 	}
 
 	[Theory]
+	[InlineData (2f, 3f, true, 10f / 3, 10f / 3)]
+	[InlineData (1f, 4f, true, 5.625f, 5.625f)]
 	[InlineData (2f, 3f, false, 2.8125f, 10f / 3)]
 	public void BackgroundFillsTheCameraView (float width, float height, bool keepAspect, float scaleX, float scaleY) {
 		Scene.New ();
