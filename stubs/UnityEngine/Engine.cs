@@ -50,8 +50,11 @@ namespace UnityEngine {
 		}
 
 		static void Call (MonoBehaviour script, string methodName) {
+			if (script == null) {
+				return;
+			}
 			MethodInfo method = script.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			if (script != null && method != null) {
+			if (method != null) {
 				method.Invoke (script, BindingFlags.DoNotWrapExceptions, null, null, null);
 			}
 		}

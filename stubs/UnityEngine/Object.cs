@@ -35,7 +35,10 @@ namespace UnityEngine {
 			copy.name = original.name + "(Clone)";
 			// Fields that referred into the original's own hierarchy now refer to the copy's parts.
 			foreach (Object part in copies.Values) {
-				for (Type type = part.GetType (); part is Component && type != null; type = type.BaseType) {
+				if (!(part is Component)) {
+					continue;
+				}
+				for (Type type = part.GetType (); type != null; type = type.BaseType) {
 					foreach (FieldInfo field in type.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						if (field.GetValue (part) is Object value && copies.TryGetValue (value, out Object mapped)) {
 							field.SetValue (part, mapped);
