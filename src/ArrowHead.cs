@@ -10,6 +10,9 @@ public class ArrowHead : MonoBehaviour {
 	public GameObject WaterSplashEffect;
 	string collisionName;
 	Transform arrowTransform;
+	// Set once the arrow is spent, so later contacts in the same physics step, before the
+	// deferred Destroy takes effect, change nothing.
+	bool arrowSpent;
 	public BowController bowControllerComponent;
 	public Sprite[] plusScore;
 	public AudioClip balloonBlast, bombBlast, powerBalloonBlast;
@@ -39,6 +42,9 @@ public class ArrowHead : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D (Collider2D other) {
+		if (arrowSpent) {
+			return;
+		}
 		if (other.gameObject.name == "HorizontalColliderTopPanel"
 		    || other.gameObject.name == "VerticleColliderSidePanel"
 		    || other.gameObject.name == "HorizontalColliderBottomPanel"
@@ -61,6 +67,7 @@ public class ArrowHead : MonoBehaviour {
 			GameObject currentArrow = arrowTransform.gameObject;
 			bowControllerComponent.CreateArrow();
 			Destroy (currentArrow);
+			arrowSpent = true;
 		}
 		else if (other.gameObject.name == "WaterSplash") {
 			// The splash effect is removed after 0.3 seconds, shorter than the other effects, so
@@ -74,6 +81,7 @@ public class ArrowHead : MonoBehaviour {
 			GameObject currentArrow = arrowTransform.gameObject;
 			bowControllerComponent.CreateArrow();
 			Destroy (currentArrow);
+			arrowSpent = true;
 
 			// Names are matched exactly, including the "(Clone)" suffix that Instantiate adds. So
 			// only spawned instances react, and renaming a prefab silently sends its hits to the
@@ -311,8 +319,8 @@ public class ArrowHead : MonoBehaviour {
 			}
 		}
 
-		// Runs after every trigger, including splashes and the outcomes that leave lives
-		// unchanged, so the life check sees each change in the same frame it happens.
+		// Runs after every trigger the live arrow takes, including splashes and the outcomes that
+		// leave lives unchanged, so the life check sees each change in the same frame it happens.
 		GameManager.instance.CheckLifesNumber ();
 	}
 }

@@ -122,6 +122,22 @@ public class ArrowHeadTests {
 		Assert.Equal (1, DataManager.NumberOfLifes);
 	}
 
+	// Physics can report several contacts in one step, before the arrow's Destroy takes effect.
+	[Fact]
+	public void AShotCountsOnlyItsFirstContactInAStep () {
+		ArrowScene scene = new ArrowScene ();
+		GameObject tip = scene.Tip.gameObject;
+		GameObject first = Scene.Spawned ("FirstFish"), second = Scene.Spawned ("SecondFish");
+		tip.SendMessage ("OnTriggerEnter2D", first.GetComponent<Collider2D> ());
+		tip.SendMessage ("OnTriggerEnter2D", second.GetComponent<Collider2D> ());
+		tip.SendMessage ("OnTriggerEnter2D", InScene ("TopColliderPanel").GetComponent<Collider2D> ());
+		Engine.PlayFrame (0.1f);
+
+		Assert.Equal (10, DataManager.CurrentScore);
+		Assert.Equal (3, DataManager.NumberOfLifes);
+		Assert.True (second != null);
+	}
+
 	[Fact]
 	public void WaterSplashShowsBrieflyAndTheArrowFliesOn () {
 		ArrowScene scene = new ArrowScene ();
