@@ -10,7 +10,7 @@ public class ButtonsFloatAnim : MonoBehaviour {
 	public int rotateAmount = 15;
 	public int rotateSpeed = 2;
 	public float riseSpeed = 1;
-	Vector3 wind = new Vector3(0,0,0);
+	Vector3 wind = new Vector3(0.1f,0,0);
 	private Vector3 vMove ;
 	private bool isMovingRight = true;
 	public static ButtonsFloatAnim instance;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Same sway-and-drift motion as the menu buttons, but with a 0.1 sideways wind added to the
+/// Same sway-and-drift motion as the menu buttons, with the same 0.1 sideways wind added to the
 /// movement vector.
 /// </summary>
 public class PlayFloatAnim : MonoBehaviour {

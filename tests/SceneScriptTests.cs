@@ -77,18 +77,21 @@ public class SceneScriptTests {
 		Scene.New ();
 		ButtonsFloatAnim button = new GameObject ("MenuButton").AddComponent<ButtonsFloatAnim> ();
 		button.tubeBouncingTimeLeft = 0.7f;
-		button.transform.position = new Vector3 (2.3f, 0f, 0f);
+		button.transform.position = new Vector3 (2.18f, 0f, 0f);
 
 		Engine.PlayFrame (0.5f);
 		Assert.Equal (Mathf.Sin (0.5f * 2) * 18, button.transform.eulerAngles.z, 4);
+		Assert.Equal (2.23f, button.transform.position.x, 4);
 		Assert.Equal (0.5f, button.transform.position.y, 4);
 		Engine.PlayFrame (0.5f);
 		Engine.PlayFrame (0.5f);
 		Assert.Equal (Mathf.Sin (1.5f * 1) * 12, button.angle, 4);
+		Assert.Equal (2.13f, button.transform.position.x, 4);
 		Assert.Equal (-0.5f, button.transform.position.y, 4);
-		button.transform.position = new Vector3 (-2.3f, -0.5f, 0f);
+		button.transform.position = new Vector3 (-2.18f, -0.5f, 0f);
 		Engine.PlayFrame (0.5f);
 		Engine.PlayFrame (0.5f);
+		Assert.Equal (-2.18f, button.transform.position.x, 4);
 		Assert.Equal (-0.5f, button.transform.position.y, 4);
 	}
 
