@@ -26,13 +26,13 @@ public class AutoStretchSprite : MonoBehaviour
 
     void Resize(bool keepAspect = false)
     {
-        SpriteRenderer _spRe = GetComponent<SpriteRenderer>();
+        SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 
         //這行會讓選單裡scale數值歸零，所以起始scale值由此開始 
         transform.localScale = new Vector3(1, 1, 1);
 
-        float spriteWidth = _spRe.sprite.bounds.size.x;
-        float spriteHeight = _spRe.sprite.bounds.size.y;
+        float spriteWidth = spriteRenderer.sprite.bounds.size.x;
+        float spriteHeight = spriteRenderer.sprite.bounds.size.y;
 
 
         float worldScreenHeight = Camera.main.orthographicSize * 2;
