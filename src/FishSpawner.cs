@@ -86,9 +86,9 @@ public GameObject[] SpecialFishes;
 	void Spawn(){
 		// Values 0 to 5 each pick a branch, and all branches currently behave the same with speed
 		// 1 to 1.5.
-		int randTube = Random.Range(0, 6);
+		int randomSpawn = Random.Range(0, 6);
 		int randomNum = Random.Range (0, Ducks.Length);
-		if (randTube == 0) {
+		if (randomSpawn == 0) {
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
 			childGameObject.layer = 1;
@@ -96,7 +96,7 @@ public GameObject[] SpecialFishes;
 			anim = childGameObject.GetComponent<Animator> ();
                 anim.speed = Random.Range(1f, 1.5f);
 
-		} else if (randTube == 1) {
+		} else if (randomSpawn == 1) {
 			
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
@@ -105,7 +105,7 @@ public GameObject[] SpecialFishes;
 			anim = childGameObject.GetComponent<Animator> ();
 			anim.speed = Random.Range(1f, 1.5f);
 		}
-		else if (randTube == 2) {
+		else if (randomSpawn == 2) {
 				
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
@@ -114,7 +114,7 @@ public GameObject[] SpecialFishes;
 			anim = childGameObject.GetComponent<Animator> ();
 			anim.speed = Random.Range(1f, 1.5f);
 		} 
-		else if (randTube == 3) {
+		else if (randomSpawn == 3) {
 				
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
@@ -123,7 +123,7 @@ public GameObject[] SpecialFishes;
 			anim = childGameObject.GetComponent<Animator> ();
 			anim.speed = Random.Range(1f, 1.5f);
 		}
-		else if (randTube == 4) {
+		else if (randomSpawn == 4) {
 				
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
@@ -132,7 +132,7 @@ public GameObject[] SpecialFishes;
 			anim = childGameObject.GetComponent<Animator> ();
 			anim.speed = Random.Range(1f, 1.5f);
 		}
-		else if (randTube == 5) {
+		else if (randomSpawn == 5) {
 				
 			GameObject childGameObject = Instantiate(Ducks[randomNum]) as GameObject;
 			childGameObject.transform.SetParent(canvas.transform, false);
@@ -153,10 +153,10 @@ public GameObject[] SpecialFishes;
 	void SpawnPlusOneLife(){
 		// Random.Range(0, 1) always returns 0, so only the first branch runs.
 		int randomNumber = Random.Range (0, 1);
-		int specialRandomFish = Random.Range (0, PlusOneLife.Length);
+		int randomLife = Random.Range (0, PlusOneLife.Length);
 		if (randomNumber == 0) {
 			
-			GameObject childGameObject = Instantiate (PlusOneLife [specialRandomFish]) as GameObject;
+			GameObject childGameObject = Instantiate (PlusOneLife [randomLife]) as GameObject;
 			childGameObject.transform.SetParent (canvas.transform, false);
 			childGameObject.layer = 1;
 			anim = childGameObject.GetComponent<Animator> ();
@@ -165,7 +165,7 @@ public GameObject[] SpecialFishes;
 		} 
 		if (randomNumber == 1) {
 				
-		GameObject childGameObject = Instantiate(PlusOneLife[specialRandomFish]) as GameObject;
+		GameObject childGameObject = Instantiate(PlusOneLife[randomLife]) as GameObject;
 		childGameObject.transform.SetParent(canvas.transform, false);
 		childGameObject.layer = 1;
 		anim = childGameObject.GetComponent<Animator>();
